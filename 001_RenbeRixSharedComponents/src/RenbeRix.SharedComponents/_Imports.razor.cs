@@ -1,0 +1,6 @@
+using Microsoft.AspNetCore.Components;
+
+namespace Viewer.SharedComponents;
+
+public class _Imports : ComponentBase {
+}

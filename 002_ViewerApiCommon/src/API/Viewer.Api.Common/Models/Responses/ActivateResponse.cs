@@ -1,0 +1,6 @@
+namespace Viewer.Api.Common.Models.Responses
+{
+    public class ActivateResponse : ViewerApiResponse
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Viewer.Api.Common.Models.Responses
+{
+    public class CatalogueResponse : ViewerApiResponse
+    {
+        public Catalogue? Catalogue { get; init; } = null;
+    }
+}

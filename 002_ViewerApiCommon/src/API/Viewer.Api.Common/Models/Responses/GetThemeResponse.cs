@@ -1,0 +1,7 @@
+namespace Viewer.Api.Common.Models.Responses
+{
+    public class GetThemeResponse : ViewerApiResponse
+    {
+        public ViewerTheme Theme { get; init; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Viewer.Core.Assembly;
+[AttributeUsage(AttributeTargets.Assembly)]
+public class AssemblyActivationSchemaAttribute(int schemaVersion) : Attribute
+	{
+		public int Value { get; private set; } = schemaVersion;
+	}

@@ -1,0 +1,3 @@
+namespace Viewer.Core.Exceptions;
+public class SchemaVersionMissingException(string? msg = null) : Exception(msg)
+	{ }

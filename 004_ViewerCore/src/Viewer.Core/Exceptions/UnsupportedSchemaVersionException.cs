@@ -1,0 +1,3 @@
+namespace Viewer.Core.Exceptions;
+public class UnsupportedSchemaVersionException(string? msg = null) : Exception(msg)
+	{ }

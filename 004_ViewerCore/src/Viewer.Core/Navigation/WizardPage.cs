@@ -1,0 +1,7 @@
+namespace Viewer.Core.Navigation;
+
+public enum WizardPage
+{
+	Manage = 1,
+	LicenceAreas = 2,
+}
