@@ -22,7 +22,7 @@ public class Alert : ComponentBase {
     public RenderFragment? ChildContent { get; set; }
 
     [Parameter]
-    public AlertCategory Style { get; set; } = AlertCategory.info;
+    public AlertCategory Style { get; set; } = AlertCategory.Info;
 
     [Parameter]
     public string AdditionalClassNames { get; set; } = string.Empty;
@@ -68,16 +68,16 @@ public class Alert : ComponentBase {
         builder.OpenElement(3, "div");
         builder.AddAttribute(4, "class", "d-flex");
 
-        if (Style == AlertCategory.success) {
+        if (Style == AlertCategory.Success) {
             builder.AddMarkupContent(5, "<span class=\"alert-icon me-2\">check_circle</span>");
         }
-        if (Style == AlertCategory.info) {
+        if (Style == AlertCategory.Info) {
             builder.AddMarkupContent(6, "<span class=\"alert-icon me-2\">info</span>");
         }
-        if (Style == AlertCategory.warning) {
+        if (Style == AlertCategory.Warning) {
             builder.AddMarkupContent(7, "<span class=\"alert-icon me-2\">warning</span>");
         }
-        if (Style == AlertCategory.danger) {
+        if (Style == AlertCategory.Danger) {
             builder.AddMarkupContent(8, "<span class=\"alert-icon me-2\">error</span>");
         }
 
@@ -128,7 +128,7 @@ public class Alert : ComponentBase {
         await OnAlertDismissed.InvokeAsync(AlertId);
     }
 
-    public async Task Show(AlertCategory style = AlertCategory.info, string title = "", string message = "", Nullable<Guid> alertId = null) {
+    public async Task Show(AlertCategory style = AlertCategory.Info, string title = "", string message = "", Nullable<Guid> alertId = null) {
         UILog.AlertShown(logger, style.ToString(), title, message);
         Style = style;
         Title = title;
