@@ -6,6 +6,11 @@ public class UserSettingsConfig : IUserSettingsConfig
 {
     private readonly ILogger<UserSettingsConfig>? logger;
 
+    public UserSettingsConfig(ILogger<UserSettingsConfig>? logger = null)
+    {
+        this.logger = logger;
+    }
+
     public string UserSettingsDirectory { get; set; }
     public string SharedSettingsDirectory { get; set; }
     public string HiddenSharedSettingsDirectory { get; set; }
