@@ -1,3 +1,4 @@
+using System.Globalization;
 using Viewer.Core;
 using Viewer.Core.Extensions;
 using Viewer.Core.Navigation;
@@ -35,10 +36,19 @@ public class CoreTests
     }
 
     [Fact]
-    public void IsoShortDateUsesTheLocalDate()
+    public void DatesUseTheLocalDate()
     {
         var dto = new DateTimeOffset(new DateTime(2024, 3, 5, 23, 30, 0, DateTimeKind.Local));
-
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        try
+        {
+            Assert.Equal("Tuesday, 05 March 2024", dto.ToViewerDateTimeString());
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.Equal("2024-03-05", dto.GetIsoFormattedShortDate());
     }
 }

@@ -23,6 +23,7 @@ public class LauncherTests
             Process.GetProcessesByName(name).Single().Kill(true);
 
             Assert.True(exited.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal(string.Empty, Launcher.DetectViewerExePath()); // no viewer installed, and not Windows
         }
         finally
         {

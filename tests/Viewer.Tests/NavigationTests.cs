@@ -22,12 +22,15 @@ public class NavigationTests : BunitContext
             lockedWhileChanging = navigation.IsLocked;
             return ValueTask.CompletedTask;
         });
+        string? changedTo = null;
+        navigation.RegisterLocationChangedHandler((_, e) => changedTo = e.Location);
 
         navigation.NavigateTo("/manage");
 
         Assert.False(lockedWhileChanging);
         Assert.True(navigation.IsLocked);
         Assert.EndsWith("/manage", navigation.Uri);
+        Assert.Equal(navigation.Uri, changedTo);
     }
 
     [Fact]
