@@ -56,11 +56,9 @@ services.AddDbContext<RecentItemsContext>(o => o.UseSqlite($"Data Source={Path.C
 await using var provider = services.BuildServiceProvider();
 
 var migrations = provider.GetRequiredService<SqlMigrations>();
-Console.WriteLine("Migrations applied: "
-    + $"{nameof(LicencingContext)} {migrations.ApplyMigrations(provider.GetRequiredService<LicencingContext>(), nameof(LicencingContext))}, "
-    + $"{nameof(BookmarksContext)} {migrations.ApplyMigrations(provider.GetRequiredService<BookmarksContext>(), nameof(BookmarksContext))}, "
-    + $"{nameof(HandlerContext)} {migrations.ApplyMigrations(provider.GetRequiredService<HandlerContext>(), nameof(HandlerContext))}, "
-    + $"{nameof(RecentItemsContext)} {migrations.ApplyMigrations(provider.GetRequiredService<RecentItemsContext>(), nameof(RecentItemsContext))}");
+string Migrate<T>() where T : DbContext
+    => $"{typeof(T).Name} {migrations.ApplyMigrations(provider.GetRequiredService<T>(), typeof(T).Name)}";
+Console.WriteLine($"Migrations applied: {Migrate<LicencingContext>()}, {Migrate<BookmarksContext>()}, {Migrate<HandlerContext>()}, {Migrate<RecentItemsContext>()}");
 
 var bookmarks = new BookmarkRepository(provider);
 var folder = await bookmarks.GetDefaultFolder();

@@ -28,12 +28,12 @@ public sealed class DataStoreTests : IDisposable
 
     private string ConnectionString<T>() => "Data Source=" + DatabasePath<T>();
 
-    private bool Migrate<T>(IServiceProvider provider) where T : DbContext
-        => services.GetRequiredService<SqlMigrations>().ApplyMigrations(provider.GetRequiredService<T>(), typeof(T).Name);
+    private bool Migrate<T>() where T : DbContext
+        => services.GetRequiredService<SqlMigrations>().ApplyMigrations(services.GetRequiredService<T>(), typeof(T).Name);
 
     private IServiceProvider Migrated<T>() where T : DbContext
     {
-        Migrate<T>(services);
+        Migrate<T>();
         return services;
     }
 
@@ -47,14 +47,14 @@ public sealed class DataStoreTests : IDisposable
     [Fact]
     public void MigrationsMakeTheTablesOnceAndRecoverFromACorruptFile()
     {
-        Assert.True(Migrate<BookmarksContext>(services));
+        Assert.True(Migrate<BookmarksContext>());
         Assert.Equal(0, services.GetRequiredService<BookmarksContext>().BookmarkFolders.Count());
-        Assert.False(Migrate<BookmarksContext>(services));
+        Assert.False(Migrate<BookmarksContext>());
 
         File.WriteAllText(DatabasePath<HandlerContext>(), new string('x', 4096));
         var migrations = services.GetRequiredService<SqlMigrations>();
 
-        Assert.True(Migrate<HandlerContext>(services));
+        Assert.True(Migrate<HandlerContext>());
         Assert.True(migrations.MayBeCorrupt);
         Assert.Equal(new string('x', 4096), File.ReadAllText(DatabasePath<HandlerContext>() + ".corrupt"));
         Assert.Equal(0, services.GetRequiredService<HandlerContext>().Handlers.Count());
