@@ -103,6 +103,12 @@ public sealed class DataStoreTests : IDisposable
         await repository.AddFolder(wrecks);
         Assert.Equal(2, wrecks.Order);
         Assert.False(wrecks.Default);
+
+        Assert.True(await repository.DeleteFolder(favourites.Id));
+        Assert.True(await repository.DeleteFolder(wrecks.Id));
+        var charts = new BookmarkFolder { Name = "Charts" };
+        await repository.AddFolder(charts);
+        Assert.Equal(1, charts.Order);
     }
 
     [Fact]

@@ -108,7 +108,7 @@ public class BookmarkRepository : IBookmarkRepository
     {
         var context = services.GetRequiredService<BookmarksContext>();
 
-        var sortOrder = await context.BookmarkFolders.MaxAsync(e => e.Order).ConfigureAwait(false) + 1;
+        var sortOrder = (await context.BookmarkFolders.MaxAsync(e => (int?)e.Order).ConfigureAwait(false) ?? 0) + 1;
 
         folder.Id = Guid.NewGuid();
         folder.Default = false;
