@@ -94,7 +94,8 @@ namespace AdmiraltyDigitalViewer
                     Constants.Actions.GetActivationState => GetActivationState(),
                     Constants.Actions.GetLatestPermitEntries => new PermitEntryResponse { Success = true },
                     Constants.Actions.Deactivate => new DeactivateResponse { Success = true },
-                    Constants.Actions.RegisterHandler => RegisterHandler(args),
+                    Constants.Actions.RegisterHandler => RegisterHandler(args[0], [args[1], args[2]]),
+                    Constants.Actions.ResetToDefaultHandler => RegisterHandler(args[0], null),
                     _ => throw new ViewerApiException("The viewer does not know the action '" + action + "'."),
                 };
             }
@@ -241,20 +242,23 @@ namespace AdmiraltyDigitalViewer
             return new ActivationStateResponse { Success = true, ActivationState = state };
         }
 
-        private RegisterHandlerResponse RegisterHandler(string[] args)
+        /// <summary>
+        /// Keeps the handler's process name and program path, or with none resets the type to the default handler.
+        /// </summary>
+        private RegisterHandlerResponse RegisterHandler(string handlerType, string[]? handler)
         {
-            if (args[0] is not (Constants.HandlerTypes.Licensing or Constants.HandlerTypes.Updating))
+            if (handlerType is not (Constants.HandlerTypes.Licensing or Constants.HandlerTypes.Updating))
             {
-                throw new ViewerApiException("'" + args[0] + "' is no handler type.");
+                throw new ViewerApiException("'" + handlerType + "' is no handler type.");
             }
 
-            if (args.Length == 1)
+            if (handler is null)
             {
-                handlers.Remove(args[0]);
+                handlers.Remove(handlerType);
             }
             else
             {
-                handlers[args[0]] = [args[1], args[2]];
+                handlers[handlerType] = handler;
             }
             return new RegisterHandlerResponse { Success = true };
         }

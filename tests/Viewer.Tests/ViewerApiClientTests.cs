@@ -94,6 +94,6 @@ public sealed class ViewerApiClientTests : IDisposable
         client.RegisterHandler(Constants.HandlerTypes.Licensing, "licensing", "/opt/licensing");
         client.ResetToDefaultHandler(Constants.HandlerTypes.Licensing);
 
-        Assert.Contains(Constants.Actions.RegisterHandler + " " + Constants.HandlerTypes.Licensing + Environment.NewLine, serverLog.ToString());
+        Assert.Contains(Constants.Actions.ResetToDefaultHandler + " " + Constants.HandlerTypes.Licensing + Environment.NewLine, serverLog.ToString());
     }
 }

@@ -145,7 +145,7 @@ namespace Viewer.Api.Client
         /// <inheritdoc/>
         public void ResetToDefaultHandler(string handlerType)
         {
-            PipeClient.DoAction<RegisterHandlerResponse>(nameof(RegisterHandler), new List<string>(new[] { handlerType })).AssertSuccess();
+            PipeClient.DoAction<RegisterHandlerResponse>(nameof(ResetToDefaultHandler), new List<string>(new[] { handlerType })).AssertSuccess();
         }
 
         /// <inheritdoc/>

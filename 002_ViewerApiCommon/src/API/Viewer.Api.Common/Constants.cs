@@ -114,6 +114,12 @@ namespace Viewer.Api.Common
             public const string RegisterHandler = nameof(RegisterHandler);
 
             /// <summary>
+            /// string[0]: can be Viewer.Api.Common.Constants.HandlerTypes.*
+            /// Resets that handler type to the viewer's internal default handler.
+            /// </summary>
+            public const string ResetToDefaultHandler = nameof(ResetToDefaultHandler);
+
+            /// <summary>
             /// string[0]: Lng (double)
             /// string[1]: Lat (double)
             /// string[2]: (int) Draw as Overlay/UI element, like a lampost
