@@ -39,4 +39,21 @@ public class AlertTests : BunitContext
         cut.WaitForAssertion(() => Assert.False(cut.Instance.IsDisplaying()), TimeSpan.FromSeconds(5));
         Assert.Empty(cut.Markup);
     }
+
+    [Fact]
+    public async Task ShowingAgainRestartsTheAutoDismissDelay()
+    {
+        var second = Guid.NewGuid();
+        var shown = new System.Diagnostics.Stopwatch();
+        var dismissedAfter = new TaskCompletionSource<long>();
+        var cut = Render<Alert>(p => p.Add(a => a.AutoDismissAfter, 500)
+            .Add(a => a.OnAlertDismissed, id => { if (id == second) dismissedAfter.TrySetResult(shown.ElapsedMilliseconds); }));
+        await cut.InvokeAsync(() => cut.Instance.Show(AlertCategory.Info, "Saved", alertId: Guid.NewGuid()));
+        await Task.Delay(250);
+
+        shown.Start();
+        await cut.InvokeAsync(() => cut.Instance.Show(AlertCategory.Info, "Saved again", alertId: second));
+
+        Assert.InRange(await dismissedAfter.Task.WaitAsync(TimeSpan.FromSeconds(5)), 450, 5000);
+    }
 }

@@ -48,6 +48,8 @@ public class Alert : ComponentBase {
     [Inject]
     private ILogger<Alert> logger { get; set; } = null!;
 
+    private CancellationTokenSource? autoDismiss;
+
     private string StyleClassName => Style.ToString().ToLower();
 
     private int zIndex {
@@ -130,6 +132,9 @@ public class Alert : ComponentBase {
 
     public async Task Show(AlertCategory style = AlertCategory.Info, string title = "", string message = "", Nullable<Guid> alertId = null) {
         UILog.AlertShown(logger, style.ToString(), title, message);
+
+        // A newer alert replaces the one shown, and with it that one's pending auto-dismiss.
+        autoDismiss?.Cancel();
         Style = style;
         Title = title;
         Message = message;
@@ -137,11 +142,12 @@ public class Alert : ComponentBase {
         await SetVisible(true).ConfigureAwait(false);
 
         if (AutoDismissAfter.HasValue) {
+            var cancellation = autoDismiss = new CancellationTokenSource();
 
             // Wait the configured delay before hiding the alert.
             _ = Task.Run(async () => {
-                await Task.Delay(AutoDismissAfter!.Value);
-                await InvokeAsync(() => Dismiss()).ConfigureAwait(false);
+                await Task.Delay(AutoDismissAfter!.Value, cancellation.Token);
+                await InvokeAsync(() => cancellation.IsCancellationRequested ? Task.CompletedTask : Dismiss()).ConfigureAwait(false);
             });
         }
     }
