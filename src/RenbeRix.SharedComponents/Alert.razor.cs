@@ -31,10 +31,10 @@ public class Alert : ComponentBase {
     public int? AutoDismissAfter { get; set; } = null;
 
     [Parameter]
-    public Nullable<Guid> AlertId { get; set; } = null;
+    public Guid? AlertId { get; set; } = null;
 
     [Parameter]
-    public EventCallback<Nullable<Guid>> OnAlertDismissed { get; set; } = new();
+    public EventCallback<Guid?> OnAlertDismissed { get; set; } = new();
 
     [Parameter]
     public bool UserDismissable { get; set; } = true;
@@ -130,7 +130,7 @@ public class Alert : ComponentBase {
         await OnAlertDismissed.InvokeAsync(AlertId);
     }
 
-    public async Task Show(AlertCategory style = AlertCategory.Info, string title = "", string message = "", Nullable<Guid> alertId = null) {
+    public async Task Show(AlertCategory style = AlertCategory.Info, string title = "", string message = "", Guid? alertId = null) {
         UILog.AlertShown(logger, style.ToString(), title, message);
 
         // A newer alert replaces the one shown, and with it that one's pending auto-dismiss.
