@@ -19,8 +19,8 @@ namespace Viewer.Api.Common
             var data = new List<string>();
             using (var br = new BinaryReader(ioStream, Encoding.UTF8, true))
             {
-                var num = br.ReadInt32(); // length
-                for (var i = 0; i < num; i++)
+                var length = br.ReadInt32();
+                for (var i = 0; i < length; i++)
                 {
                     data.Add(br.ReadString());
                 }
@@ -39,11 +39,11 @@ namespace Viewer.Api.Common
             var data = new List<string> { Action };
             data.AddRange(Args);
 
-            using var br = new BinaryWriter(ioStream, Encoding.UTF8, true);
-            br.Write(data.Count); // length
+            using var bw = new BinaryWriter(ioStream, Encoding.UTF8, true);
+            bw.Write(data.Count); // length
             foreach (var s in data)
             {
-                br.Write(s);
+                bw.Write(s);
             }
         }
     }
