@@ -42,7 +42,7 @@ namespace Viewer.DataStore
 
                 logger.LogInformation("Backing up corrupt database from {FilePath} to {RenameTo}", dataSource,
                     renameTo);
-                File.Copy(dataSource, dataSource + ".corrupt");
+                File.Copy(dataSource, renameTo);
                 context.Database.EnsureDeleted();
             }
             catch (Exception ex)
@@ -91,8 +91,8 @@ namespace Viewer.DataStore
                 {
                     logger.LogInformation("Running {Folder} migration {Name}", contextName, migration);
 
-                    var setDesignFileName = $"{assembly.GetName().Name}.Migrations.{contextName}.{migration}.sql";
-                    using var stream = assembly.GetManifestResourceStream(setDesignFileName);
+                    var resourceName = $"{assembly.GetName().Name}.Migrations.{contextName}.{migration}.sql";
+                    using var stream = assembly.GetManifestResourceStream(resourceName);
                     if (stream == null)
                     {
                         logger.LogCritical("Could not locate {Folder} migration sql file in resources: {Name}",
