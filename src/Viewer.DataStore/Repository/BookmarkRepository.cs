@@ -112,7 +112,7 @@ public class BookmarkRepository : IBookmarkRepository
 
         folder.Id = Guid.NewGuid();
         folder.Default = false;
-        folder.Order = sortOrder++;
+        folder.Order = sortOrder;
 
         await context.AddAsync(folder).ConfigureAwait(false);
         await context.SaveChangesAsync().ConfigureAwait(false);
