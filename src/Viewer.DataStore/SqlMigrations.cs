@@ -22,12 +22,12 @@ namespace Viewer.DataStore
             try
             {
                 MayBeCorrupt = true;
-                var uri = new DbConnectionStringBuilder
+                var connectionString = new DbConnectionStringBuilder
                 {
                     ConnectionString = context.Database.GetDbConnection().ConnectionString
                 };
 
-                var dataSource = uri["data source"] as string;
+                var dataSource = connectionString["data source"] as string;
                 var renameTo = dataSource + ".corrupt";
 
                 if (!File.Exists(dataSource))
@@ -102,9 +102,9 @@ namespace Viewer.DataStore
                     }
 
                     using var rdr = new StreamReader(stream);
-                    var text = rdr.ReadToEnd();
+                    var sql = rdr.ReadToEnd();
 
-                    var result = context.Database.ExecuteSqlRaw(text);
+                    var result = context.Database.ExecuteSqlRaw(sql);
                     logger.LogInformation("Executed {Folder} migration {Name} ({Result} row(s) affected)", contextName,
                         migration, result);
                 }
